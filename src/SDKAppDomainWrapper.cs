@@ -35,8 +35,6 @@ namespace DRAVEVIO.Robotics.Tps.SDK.Base
         _type = type;
         if (type == DomainType.AppDomain && _appDomain == null)
         {
-          // Only created for DomainType.AppDomain, yet ThreadProc executes the assembly in it on
-          // the other branch.
           _appDomain = AppDomain.CreateDomain("SDKDomain" + this.GetHashCode().ToString(), null);
         }
 
@@ -72,7 +70,7 @@ namespace DRAVEVIO.Robotics.Tps.SDK.Base
         string assembly = "DRAVEVIO.Robotics.Tps.SDK.exe";
 
 
-        if (DomainType == DomainType.AppDomain)
+        if (DomainType == DomainType.Container)
         {
           string type = "DRAVEVIO.Robotics.Tps.SDK.SDKContainer";
           string method = "MainEx";

@@ -431,8 +431,7 @@ namespace DRAVEVIO.Robotics.Tps.SDK.Base
 				ExceptionHelp.GenerateException(this, "Install", e);
 				return false;
 			}
-			// Every path returns false, including success.
-			return false;
+			return true;
 		}
 		
 		public void Deactivate()
