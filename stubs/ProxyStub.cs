@@ -27,7 +27,7 @@ namespace DRAVEVIO.Robotics.Tps.ProxyStub
 		TPS_WINDOW_STATUSBAR_ACTIVE
 	}
 
-	public class ChannelWrapper : IDisposable
+	public class ChannelWrapper
 	{
 		private static Hashtable _channels = new Hashtable();
 		private static long _lastHandle = 0;
