@@ -85,7 +85,7 @@ namespace DRAVEVIO.Robotics.Tps.SDK.Base
 						sendAck = true;
             break;
           case (int)TpuProxyMessage.ChannelStop:
-            if (wParam.ToInt32() != 0)
+            if (wParam != IntPtr.Zero)
             {
               // The stub passes an allocated string whose ownership moves here, so it is freed
               // after copying.
