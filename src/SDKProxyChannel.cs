@@ -164,6 +164,14 @@ namespace DRAVEVIO.Robotics.Tps.SDK.Base
         {
           lock(this)
           {
+            // A send made on this thread while another waits lets that one finish first, and gives
+            // its record back afterwards, so each call returns its own result.
+            while (!_ackData.Received)
+            {
+              Thread.Sleep(1);
+              Application.DoEvents();
+            }
+            AckData pending = _ackData;
             // Resets the pending ack to this message before posting so a quick reply is matched.
             _ackData = new AckData(msg);
             _ackTimeOut.Enabled = true;
@@ -174,7 +182,9 @@ namespace DRAVEVIO.Robotics.Tps.SDK.Base
               Thread.Sleep(1);
               Application.DoEvents();
             }
-            return _ackData.Result;
+            IntPtr result = _ackData.Result;
+            _ackData = pending;
+            return result;
           }
         }
       }
