@@ -62,8 +62,7 @@ namespace DRAVEVIO.Robotics.Tps.SDK.Base
     {
       _ackTimeOut.Enabled = false;
       // Timed-out sends return -1, the same value as sending with no stub handle.
-      int timedOutReturnValue = -1;
-      _ackData.Result = (IntPtr)timedOutReturnValue;
+      _ackData.Result = (IntPtr)(-1);
       _ackData.Received = true;
     }
 
@@ -157,8 +156,7 @@ namespace DRAVEVIO.Robotics.Tps.SDK.Base
       {
         if (_stubChannelHandle == IntPtr.Zero)
         {
-          int failedResultCode = -1;
-          return (IntPtr)failedResultCode;
+          return (IntPtr)(-1);
         }
         else
         {

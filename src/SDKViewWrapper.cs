@@ -242,8 +242,7 @@ namespace DRAVEVIO.Robotics.Tps.SDK.Base
 				{
 					lock( _refCountObj )
 					{
-						IntPtr wparam;
-						wparam = IntPtr.Zero;
+						IntPtr wparam = IntPtr.Zero;
 
 						if( Enabled )
 						{
@@ -396,7 +395,7 @@ namespace DRAVEVIO.Robotics.Tps.SDK.Base
 						_tafReflectorSubscriber.Subscribe();
 					}
 
-					IntPtr pointer = new IntPtr(0);
+					IntPtr pointer = IntPtr.Zero;
 					// The domain gets a null-terminated string such as "Asm#Ns.View#False" naming
 					// assembly, type and modal flag.
 					SDKProxyChannel.AllocString( _cstmAssemblyName + "#" + _cstmTypeName + "#" + modalLocation + "\0", ref pointer );
@@ -473,9 +472,6 @@ namespace DRAVEVIO.Robotics.Tps.SDK.Base
 			{
 				if( UseSDKDomain )
 				{
-					// Sent as 1 for activation; Deactivate sends 0 with the same message.
-					int activated;
-
 					lock( _refCountObj )
 					{
 						if( _domainWrapper == null )
@@ -484,9 +480,8 @@ namespace DRAVEVIO.Robotics.Tps.SDK.Base
 						}
 					}
 
-					activated = 1;
-
-					_domainWrapper.SendMessage( (int)ProxyStub.PSMessages.TPS_WINDOW_ACTIVATION, ( IntPtr )GetHashCode(), ( IntPtr )activated );
+					// Sent as 1 for activation; Deactivate sends 0 with the same message.
+					_domainWrapper.SendMessage( (int)ProxyStub.PSMessages.TPS_WINDOW_ACTIVATION, ( IntPtr )GetHashCode(), ( IntPtr )1 );
 					_activated = true;
 				}
 				else
@@ -655,8 +650,7 @@ namespace DRAVEVIO.Robotics.Tps.SDK.Base
 							bool systemDialogOpen = ((ITafTPDialogSite)_iTafSite).SystemDialogOpen;
 							if( !systemDialogOpen )
 							{
-								int active = 1;
-								_domainWrapper.SendMessage( (int)ProxyStub.PSMessages.TPS_WINDOW_STATUSBAR_ACTIVE, ( IntPtr )GetHashCode(), ( IntPtr )active );
+								_domainWrapper.SendMessage( (int)ProxyStub.PSMessages.TPS_WINDOW_STATUSBAR_ACTIVE, ( IntPtr )GetHashCode(), ( IntPtr )1 );
 							}
 						}
 					}
@@ -708,11 +702,7 @@ namespace DRAVEVIO.Robotics.Tps.SDK.Base
 		#region Private Properties
 		private DomainType DomainType
 		{
-			get{
-				DomainType domainType = DomainType.Container;
-
-				return domainType;
-			}
+			get{ return DomainType.Container; }
 		}
 
 		private bool UseSDKDomain
