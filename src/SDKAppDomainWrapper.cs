@@ -82,7 +82,7 @@ namespace DRAVEVIO.Robotics.Tps.SDK.Base
             if (t != null)
             {
               DRAVEVIO.Robotics.Dcl.NetTrace.Write("[SDKAppDomainWrapper] Type    : {0}\n", t.ToString());
-              System.Reflection.MethodInfo mi = (System.Reflection.MethodInfo)t.GetMethod(method);
+              System.Reflection.MethodInfo mi = t.GetMethod(method);
               if (mi != null)
               {
                 DRAVEVIO.Robotics.Dcl.NetTrace.Write("[SDKAppDomainWrapper] Method  : {0}\n", mi.ToString());

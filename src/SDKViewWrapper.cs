@@ -658,7 +658,7 @@ namespace DRAVEVIO.Robotics.Tps.SDK.Base
 					{
 						if( message.Message == "Activate" )
 						{						
-							if( ((object)(message.Data)).Equals( _parentView ) )
+							if( message.Data.Equals( _parentView ) )
 							{
 								TafReflector.DecactivateTafCloseButton();
 							}
