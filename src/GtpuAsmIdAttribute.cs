@@ -21,7 +21,7 @@ namespace DRAVEVIO.Robotics.Tps.SDK.Base
 		string _uid = string.Empty;
 
 		/// <summary>
-		/// Initializes a new instance of the Gtpu class with the specified UID string.
+		/// Initializes a new instance of the GtpuAsmIdAttribute class with the specified UID string.
 		/// </summary>
 		/// <param name="uid">A string that identifies this assembly UID.
 		/// </param>

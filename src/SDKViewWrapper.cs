@@ -1,5 +1,3 @@
-using System;
-
 namespace DRAVEVIO.Robotics.Tps.SDK.Base
 {
 	using System;
